@@ -48,7 +48,9 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Drops every object and builds the scene; statics and timeScale are kept.</summary>
+        /// <summary>Drops every object and builds the scene; statics and timeScale are kept. A load
+        /// asked for in a frame happens at its end, and the new scene's first frame follows with no
+        /// input.</summary>
         public static void Load(int level)
         {
             objects.Clear();
@@ -91,6 +93,10 @@ namespace UnityEngine
             {
                 Load(Application.levelToLoad);
                 Application.levelToLoad = -1;
+                mouseDown = false;
+                keysDown.Clear();
+                keysUp.Clear();
+                Frame(seconds);
             }
         }
 
@@ -100,7 +106,8 @@ namespace UnityEngine
                 Frame(step);
         }
 
-        /// <summary>One frame with the mouse pressed over the object, seen through the main camera.</summary>
+        /// <summary>A frame with the mouse pressed over the object, seen through the main camera, then
+        /// one with it released.</summary>
         public static void Click(GameObject target)
         {
             var eye = Camera.main.transform;
@@ -109,6 +116,7 @@ namespace UnityEngine
             mouseDown = true;
             Frame(step);
             mouseDown = false;
+            Frame(step);
         }
 
         /// <summary>A frame with the key pressed, then one with it released.</summary>
