@@ -14,7 +14,7 @@ namespace UnityEngine
             this.z = z;
         }
 
-        public static readonly Vector3 zero = new Vector3(0, 0, 0), one = new Vector3(1, 1, 1);
+        public static readonly Vector3 one = new Vector3(1, 1, 1);
         public static readonly Vector3 forward = new Vector3(0, 0, 1), back = new Vector3(0, 0, -1);
         public static readonly Vector3 right = new Vector3(1, 0, 0), left = new Vector3(-1, 0, 0);
         public static readonly Vector3 up = new Vector3(0, 1, 0), down = new Vector3(0, -1, 0);
