@@ -1,6 +1,5 @@
 // Stand-in for the Unity 4 engine: the object model the scripts call (objects, components,
 // behaviours, transforms, messages, coroutines). Not a rebuilt engine; Host runs it.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -98,7 +97,7 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
-        public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
+        public override string name { get { return gameObject.name; } }
         public string tag { get { return gameObject.tag; } }
 
         public T GetComponent<T>() where T : Component
