@@ -124,9 +124,11 @@ public static class Scenes
 
         var dumper = Make("dumper", 0, 1, 0, null, "Player");
         dumper.AddComponent<Rigidbody>().isKinematic = true;
-        Drivable(dumper);
+        Drivable(dumper, false);
         dumper.AddComponent<AudioSource>();
         var end = dumper.AddComponent<finalpoint>();
+        end.frontoffSets = new Vector3(0, 0, 2);
+        end.backoffSets = new Vector3(0, 0, -2);
         end.explosion_Prefab = Hidden(Make("explosion", 0, 0, 0));
         end.gamecontrols = controls;
         end.dialogFail = dialogs.dialogFailed;
@@ -146,7 +148,7 @@ public static class Scenes
         for (int i = 0; i < vehicles.exc.Length; i++)
         {
             var excavator = vehicles.exc[i] = Make("excavator" + (i + 1), 8, 0, 4 * i);
-            Drivable(excavator);
+            Drivable(excavator, true);
             excavator.AddComponent<Animation>().AddClip("Take 001", 2);
             var dig = excavator.AddComponent<excavatormovement>();
             dig.dumperArrow = arrow;
@@ -190,9 +192,10 @@ public static class Scenes
         music.AddComponent<s>();
     }
 
-    static void Drivable(GameObject vehicle)
+    /// <summary>The excavators drive from the start; the dumper waits for ChangeCar.</summary>
+    static void Drivable(GameObject vehicle, bool driving)
     {
-        vehicle.AddComponent<CarController>().enabled = false;
-        vehicle.AddComponent<Rotation>().enabled = false;
+        vehicle.AddComponent<CarController>().enabled = driving;
+        vehicle.AddComponent<Rotation>().enabled = driving;
     }
 }

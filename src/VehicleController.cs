@@ -44,7 +44,7 @@ public class VehicleController : MonoBehaviour {
     {
         for (int i = 0; i < exc.Length; i++)
         {
-            if ( i != PlayerPrefs.GetInt("choice"))
+            if ( i == PlayerPrefs.GetInt("choice"))
             {
                 ((CarController)exc[i].GetComponent<CarController>()).enabled = false;
                 ((Rotation)exc[i].GetComponent<Rotation>()).enabled = false;

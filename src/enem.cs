@@ -104,7 +104,7 @@ public AudioClip levelfailSound;
                 GameObject.FindWithTag("Player").GetComponent<AudioSource>().clip = levelfailSound;
                 GameObject.FindWithTag("Player").GetComponent<AudioSource>().loop = false;
                 GameObject.FindWithTag("Player").GetComponent<AudioSource>().volume = 1;
-                audio.Play();
+                GameObject.FindWithTag("Player").GetComponent<AudioSource>().Play();
                 AudioListener.volume = 1;
                 ((rotationexcavator)GameObject.FindWithTag("mainrotator").GetComponent<rotationexcavator>()).enabled = false;
                 ((rotationexcavator)GameObject.FindWithTag("backrotator").GetComponent<rotationexcavator>()).enabled = false;

@@ -67,6 +67,7 @@ public class excavatorselectionscript : MonoBehaviour {
             else
             {
                 materials[44] = mat2;
+                isChanged = !isChanged;
             }
         }
         // Written every frame, so the stored choice is always 1 while this screen is open.

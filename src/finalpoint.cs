@@ -56,16 +56,14 @@ public class finalpoint : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         Vector3 frontdirection = transform.TransformDirection(Vector3.forward);
-        Debug.DrawRay(transform.position + new Vector3(frontoffSets.x, frontoffSets.y, frontoffSets.z), frontdirection, Color.red);
-        // Offsets are added in world space, not rotated with the vehicle, while the direction is
-        // local.
-        if (Physics.Raycast(transform.position + new Vector3(frontoffSets.x, frontoffSets.y, frontoffSets.z), frontdirection, out hitF, 3)) 
+        Debug.DrawRay(transform.position + transform.TransformDirection(frontoffSets), frontdirection, Color.red);
+        // Offsets are rotated with the vehicle, as the directions are.
+        if (Physics.Raycast(transform.position + transform.TransformDirection(frontoffSets), frontdirection, out hitF, 3)) 
         {
             Debug.Log("name " + hitF.collider.name);
             
-            // Every frame a fail collider stays in range calls levelfailed again; only the ad is
-            // guarded by charbost.
-            if (hitF.collider.tag == "fail" )
+            // detect is cleared by the first fail or the final base, so levelfailed runs once.
+            if (hitF.collider.tag == "fail" && detect)
             {
                 
 
@@ -78,12 +76,12 @@ public class finalpoint : MonoBehaviour {
        }
 
         Vector3 backdirection = transform.TransformDirection(Vector3.back);
-        Debug.DrawRay(transform.position + new Vector3(backoffSets.x, backoffSets.y, backoffSets.z), backdirection, Color.green);
-        if (Physics.Raycast(transform.position + new Vector3(backoffSets.x, backoffSets.y, backoffSets.z), backdirection, out hitB, 3))
+        Debug.DrawRay(transform.position + transform.TransformDirection(backoffSets), backdirection, Color.green);
+        if (Physics.Raycast(transform.position + transform.TransformDirection(backoffSets), backdirection, out hitB, 3))
         {
             Debug.Log("name " + hitB.collider.name);
      
-            if (hitB.collider.tag == "fail" )
+            if (hitB.collider.tag == "fail" && detect)
             {
                 
 
@@ -94,12 +92,12 @@ public class finalpoint : MonoBehaviour {
         }
 
         Vector3 leftdirection = transform.TransformDirection(Vector3.left);
-        Debug.DrawRay(transform.position + new Vector3(leftoffSets.x, leftoffSets.y, leftoffSets.z), leftdirection, Color.white);
-        if (Physics.Raycast(transform.position + new Vector3(leftoffSets.x, leftoffSets.y, leftoffSets.z), leftdirection, out hitL, 3 ))
+        Debug.DrawRay(transform.position + transform.TransformDirection(leftoffSets), leftdirection, Color.white);
+        if (Physics.Raycast(transform.position + transform.TransformDirection(leftoffSets), leftdirection, out hitL, 3 ))
         {
             Debug.Log("name " + hitL.collider.name);
             
-            if (hitL.collider.tag == "fail" )
+            if (hitL.collider.tag == "fail" && detect)
             {
    
 
@@ -112,12 +110,12 @@ public class finalpoint : MonoBehaviour {
         }
 
         Vector3 rightdirection = transform.TransformDirection(Vector3.right);
-        Debug.DrawRay(transform.position + new Vector3(rightoffSets.x, rightoffSets.y, rightoffSets.z), rightdirection, Color.red);
-        if (Physics.Raycast(transform.position + new Vector3(rightoffSets.x, rightoffSets.y, rightoffSets.z), rightdirection, out hitR , 3))
+        Debug.DrawRay(transform.position + transform.TransformDirection(rightoffSets), rightdirection, Color.red);
+        if (Physics.Raycast(transform.position + transform.TransformDirection(rightoffSets), rightdirection, out hitR , 3))
         {
             Debug.Log("name " + hitR.collider.name);
       
-            if (hitR.collider.tag == "fail" )
+            if (hitR.collider.tag == "fail" && detect)
             {
              
 
@@ -132,9 +130,9 @@ public class finalpoint : MonoBehaviour {
 
 
         Vector3 bottomDirection = transform.TransformDirection(Vector3.down);
-        Debug.DrawRay(transform.position + new Vector3(bottomoffSets.x, bottomoffSets.y, bottomoffSets.z), bottomDirection, Color.red);
+        Debug.DrawRay(transform.position + transform.TransformDirection(bottomoffSets), bottomDirection, Color.red);
         // The downward ray is shorter, 2 units, to detect what the vehicle rests on.
-        if (Physics.Raycast(transform.position + new Vector3(bottomoffSets.x, bottomoffSets.y, bottomoffSets.z), bottomDirection, out hitD, 2))
+        if (Physics.Raycast(transform.position + transform.TransformDirection(bottomoffSets), bottomDirection, out hitD, 2))
         {
             Debug.Log("name " + hitD.collider.name);
             if (hitD.collider.tag == "finalbase")
@@ -143,7 +141,7 @@ public class finalpoint : MonoBehaviour {
                 // Restarts each frame the base is hit, so several delay coroutines can queue.
                 StartCoroutine("delay");
             }
-            else if (hitD.collider.tag == "fail")
+            else if (hitD.collider.tag == "fail" && detect)
             {
                
                
@@ -185,10 +183,9 @@ public class finalpoint : MonoBehaviour {
         cam.GetComponent<GameDialogs>().Dia_Failed();
         TimeController.backpress = true;
        
-        // Audio starts then global volume drops to 0 on the next line, so the fail sound is muted.
         Time.timeScale = 0;
         
-        AudioListener.volume = 0;
+        AudioListener.volume = 1;
          if (!charbost)
             {
                 MoPubAds.showAd(MoPubAds._interstitialOnGpEndId);
@@ -217,7 +214,7 @@ public class finalpoint : MonoBehaviour {
             TimeController.isGamePaused = true;
             gamecontrols.SetActive(false);
            
-            transform.GetComponent<AudioSource>().volume = 0;
+            transform.GetComponent<AudioSource>().volume = 1.0f;
             
         }
     }

@@ -7,7 +7,8 @@ public class s : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // Called every frame, restarting the clip so it never plays past the first frame.
-        transform.audio.Play();
+        // Checked every frame, so the clip starts again once it ends.
+        if (!transform.audio.isPlaying)
+            transform.audio.Play();
 	}
 }

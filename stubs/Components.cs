@@ -37,9 +37,12 @@ namespace UnityEngine
         public AudioClip clip;
         public bool loop;
         public float volume = 1;
+        /// <summary>There is no sound engine to end a clip: once started, a source plays on.</summary>
+        public bool isPlaying { get; private set; }
 
         public void Play()
         {
+            isPlaying = true;
             Debug.Log(name + " plays " + (clip ? clip.name : "nothing"));
         }
     }

@@ -181,6 +181,7 @@ public class Level : Play
     public void TheDumperDrivesTurnsAndBrakes()
     {
         var dumper = Dig().transform;
+        var excavator = Find("excavator2").transform.position;
         Host.axes["Vertical"] = 1;
         Host.Wait(1);
         var z = dumper.position.z;
@@ -196,6 +197,7 @@ public class Level : Play
         var stopped = dumper.position;
         Host.Wait(1);
         Assert.Equal(stopped, dumper.position);
+        Assert.Equal(excavator, Find("excavator2").transform.position);
     }
 
     [Fact]
@@ -209,6 +211,7 @@ public class Level : Play
         Assert.False(Find("frontfan").GetComponent<fanrotation>().enabled);
         Assert.Equal(0, Time.timeScale);
         Assert.DoesNotContain("dumper plays levelfail", Log);
+        Assert.Equal(1, Find("dumper").GetComponent<AudioSource>().volume);
         Host.Press(KeyCode.Return);
         Assert.Contains("dumper plays levelfail", Log);
     }
@@ -238,6 +241,9 @@ public class Level : Play
         Assert.False(Find("backfan").GetComponent<fanrotation>().enabled);
         Assert.Equal(0, Time.timeScale);
         Assert.Equal(1, Count("ad shown: " + MoPubAds._interstitialOnGpEndId));
+        Host.Wait(1);
+        Assert.Equal(1, Count("dumper plays levelfail"));
+        Assert.Equal(1, AudioListener.volume);
     }
 
     [Fact]
@@ -249,7 +255,7 @@ public class Level : Play
         Run(70, 0.1f);
         Assert.Contains("fire enemy", Log);
         Assert.True(Find("faileddialog").activeInHierarchy);
-        Assert.Contains("turret plays levelfail", Log);
+        Assert.Contains("dumper plays levelfail", Log);
         Assert.All(new[] { "life1", "life2", "life3", "life4", "life5" }, n => Assert.False(Find(n).activeInHierarchy));
         Assert.False(Find("mainrotator").GetComponent<rotationexcavator>().enabled);
         Assert.False(Find("backrotator").GetComponent<rotationexcavator>().enabled);
@@ -267,7 +273,7 @@ public class Level : Play
         Assert.NotEqual(rotor, Find("mainrotator").transform.rotation);
         Click("waterfallswitch");
         Assert.True(Find("waterfall").activeInHierarchy);
-        Assert.True(Count("music plays music") > 5);
+        Assert.Equal(1, Count("music plays music"));
     }
 }
 
