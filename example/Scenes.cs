@@ -183,13 +183,13 @@ public static class Scenes
         Make("mainrotator", 0, 2, 0, turret, "mainrotator").AddComponent<rotationexcavator>();
         Make("backrotator", 0, 2, -1, turret, "backrotator").AddComponent<rotationexcavator>();
 
-        var waterfallSwitch = Make("waterfallswitch", 6, 4, 5).AddComponent<asdasdasd>();
+        var waterfallSwitch = Make("waterfallswitch", 6, 4, 5).AddComponent<WaterfallSwitch>();
         waterfallSwitch.gameObject.AddComponent<Collider>();
         waterfallSwitch.water = Make("water", 6, 0, 8);
         waterfallSwitch.waterfall = Hidden(Make("waterfall", 6, 2, 8));
         var music = Make("music", 0, 0, 0);
         music.AddComponent<AudioSource>().clip = new AudioClip { name = "music" };
-        music.AddComponent<s>();
+        music.AddComponent<LoopingSound>();
     }
 
     /// <summary>The excavators drive from the start; the dumper waits for ChangeCar.</summary>

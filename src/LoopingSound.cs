@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class s : MonoBehaviour {
+public class LoopingSound : MonoBehaviour {
 	void Start () {
 	
 	}
