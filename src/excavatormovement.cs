@@ -26,7 +26,7 @@ public class excavatormovement : MonoBehaviour {
     /// <summary>
     /// Picks needed per scene index; a zero means Counter never equals it after a tap.
     /// </summary>
-    private int[] pictimeCal = { 0, 0, 0, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1 };
+    private int[] picksPerLevel = { 0, 0, 0, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1 };
     public GameObject fillAgainTextMesh;
     Vector3 fillAgainTextMeshPos;
     public int howManyTimesPick;
@@ -37,7 +37,7 @@ public class excavatormovement : MonoBehaviour {
         
         if (sandpar)
             sandpar.SetActive(false);
-        howManyTimesPick = pictimeCal[Application.loadedLevel];
+        howManyTimesPick = picksPerLevel[Application.loadedLevel];
         fillAgainTextMeshPos = fillAgainTextMesh.transform.localPosition;
         yamount = 0;
         isjoystickup = true;
