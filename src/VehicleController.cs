@@ -46,8 +46,8 @@ public class VehicleController : MonoBehaviour {
         {
             if ( i == PlayerPrefs.GetInt("choice"))
             {
-                ((CarController)exc[i].GetComponent<CarController>()).enabled = false;
-                ((Rotation)exc[i].GetComponent<Rotation>()).enabled = false;
+                exc[i].GetComponent<CarController>().enabled = false;
+                exc[i].GetComponent<Rotation>().enabled = false;
             }
             
         }
@@ -55,10 +55,10 @@ public class VehicleController : MonoBehaviour {
         // The dumper is made non-kinematic before its controller is enabled so physics moves it
         // once driving starts.
         dumper.rigidbody.isKinematic = false;
-        (dumper.GetComponent<CarController>()).enabled = true;
+        dumper.GetComponent<CarController>().enabled = true;
         dumper.GetComponent<CarController>().Default();
         
-        (dumper.GetComponent<Rotation>()).enabled = true;
+        dumper.GetComponent<Rotation>().enabled = true;
        
     }
       public void ApplyBreaks(bool a)

@@ -106,8 +106,8 @@ public AudioClip levelfailSound;
                 GameObject.FindWithTag("Player").GetComponent<AudioSource>().volume = 1;
                 GameObject.FindWithTag("Player").GetComponent<AudioSource>().Play();
                 AudioListener.volume = 1;
-                ((rotationexcavator)GameObject.FindWithTag("mainrotator").GetComponent<rotationexcavator>()).enabled = false;
-                ((rotationexcavator)GameObject.FindWithTag("backrotator").GetComponent<rotationexcavator>()).enabled = false;
+                GameObject.FindWithTag("mainrotator").GetComponent<rotationexcavator>().enabled = false;
+                GameObject.FindWithTag("backrotator").GetComponent<rotationexcavator>().enabled = false;
                 print("gameover");
                 // Time is frozen, but fail uses WaitForSeconds, which waits on scaled time.
                 Time.timeScale = 0;

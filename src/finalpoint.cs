@@ -173,8 +173,8 @@ public class finalpoint : MonoBehaviour {
 	}
     public void levelfailed()
     {
-        ((fanrotation)GameObject.FindWithTag("ffan").GetComponent<fanrotation>()).enabled = false;
-        ((fanrotation)GameObject.FindWithTag("bfan").GetComponent<fanrotation>()).enabled = false;
+        GameObject.FindWithTag("ffan").GetComponent<fanrotation>().enabled = false;
+        GameObject.FindWithTag("bfan").GetComponent<fanrotation>().enabled = false;
         Instantiate(explosion_Prefab, transform.position, transform.rotation);
         transform.GetComponent<AudioSource>().clip = levelfailSound;
         transform.GetComponent<AudioSource>().loop = false;
@@ -207,8 +207,8 @@ public class finalpoint : MonoBehaviour {
             // Play is called twice on the same source; the second restarts it.
             transform.audio.Play();
             audio.Play();
-            ((fanrotation)GameObject.FindWithTag("ffan").GetComponent<fanrotation>()).enabled = false;
-            ((fanrotation)GameObject.FindWithTag("bfan").GetComponent<fanrotation>()).enabled = false;
+            GameObject.FindWithTag("ffan").GetComponent<fanrotation>().enabled = false;
+            GameObject.FindWithTag("bfan").GetComponent<fanrotation>().enabled = false;
             GameObject.FindWithTag("MainCamera").GetComponent<GameDialogs>().Dia_Success();
             Time.timeScale = 0;
             TimeController.isGamePaused = true;
