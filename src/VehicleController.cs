@@ -28,10 +28,6 @@ public class VehicleController : MonoBehaviour {
                 exc[i].SetActive(false);
                
             }
-            else
-            {
-                
-            }
 
         }
    

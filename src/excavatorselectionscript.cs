@@ -78,7 +78,6 @@ public class excavatorselectionscript : MonoBehaviour {
         {
            
             buy.SetActive(false);
-            buy.SetActive(false);
             yellow.SetActive(true);
             yelowbusbar.SetActive(true);
             whitebusbar.SetActive(false);
